@@ -1,0 +1,45 @@
+using System.Windows;
+using System.Windows.Controls;
+using ArtOfTest.WebAii.Core;
+using System.Windows.Shell;
+using Telerik.TestStudio.BaseUI.UI.WelcomeView.Helpers;
+using ArtOfTest.Common;
+using Telerik.Windows.Controls;
+using Telerik.TestStudio.BaseUI.UI.WelcomeView.ViewModel;
+
+namespace Telerik.TestStudio.BaseUI.UI.WelcomeView.Views
+{
+    public partial class CreateProjectView : UserControl
+    {
+        public CreateProjectView()
+        {
+            InitializeComponent();
+            Loaded += CreateProjectView_Loaded;
+        }
+
+        private void CreateProjectView_Loaded(object sender, RoutedEventArgs e)
+        {
+            Loaded -= CreateProjectView_Loaded;
+            switch (ApplicationHelper.ApplicationOwnerType)
+            {
+                case Enums.ApplicationOwnerType.WelcomeView:
+                case Enums.ApplicationOwnerType.TestStudio:
+                    testStudioItem.IsSelected = true;
+                    break;
+                case Enums.ApplicationOwnerType.MobileStudio:
+                    mobileItem.IsSelected = true;
+                    break;
+                case Enums.ApplicationOwnerType.ApiStudio:
+                    apiItem.IsSelected = true;
+                    break;
+            }
+
+            testStudioItem.Visibility = ApplicationHelper.IsTestStudioForAPIsStandAloneInstaller ? Visibility.Collapsed : Visibility.Visible;
+            mobileItem.Visibility = ApplicationHelper.IsTestStudioForAPIsStandAloneInstaller ? Visibility.Collapsed : Visibility.Visible;
+            if (ApplicationHelper.IsTestStudioForAPIsStandAloneInstaller)
+            {
+                apiItem.IsSelected = true;
+            }
+        }
+    }
+}

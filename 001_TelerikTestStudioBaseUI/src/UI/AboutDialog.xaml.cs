@@ -1,6 +1,5 @@
 using Telerik.TestStudio.BaseUI.UI.About.ViewModels;
 using Telerik.TestStudio.BaseUI.UI.CommonDialogs;
-using Telerik.TestStudio.BaseUI.AlmHelpers;
 using Telerik.TestStudio.Analytics;
 using Telerik.Windows.Controls;
 using System;
@@ -25,6 +24,8 @@ namespace Telerik.TestStudio.BaseUI.UI
 			}
 		}
         
+
+        public AboutViewModel Model { get; } = new AboutViewModel();
 
         /// <summary>
         ///  Specifies the title of the dialog

@@ -68,5 +68,15 @@ namespace Telerik.TestStudio.BaseUI.UI
 				ViewModel.ShowPopup = true;
 			}
 		}
+
+		/// <summary>
+		/// Ends the tour and hides the overlay.
+		/// </summary>
+		private void StopButton_Click(object sender, RoutedEventArgs e)
+		{
+			GuidanceHelper.Current.ResetCurrentFlow();
+			ViewModel.ShowPopup = false;
+			ViewModel.ShowGuidance = false;
+		}
 	}
 }

@@ -1,7 +1,3 @@
-using ArtOfTest.WebAii.Core;
-using Telerik.TestStudio.BaseUI.UI.Controls.Documents;
-using Telerik.TestStudio.BaseUI.UI.Controls.Documents.ElementDocument.Ribbon;
-using Telerik.TestStudio.BaseUI.UI.Controls.ExecutionPanel.TimelineEvent;
 using System;
 using System.Collections.Generic;
 

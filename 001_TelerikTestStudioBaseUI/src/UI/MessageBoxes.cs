@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using ArtOfTest.Common.TraceInfo;
 
 namespace Telerik.TestStudio.BaseUI.UI
 {

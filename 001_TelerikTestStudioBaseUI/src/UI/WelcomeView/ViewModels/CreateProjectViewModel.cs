@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ArtOfTest.Common;
 using System.IO;
 using Telerik.Windows.Controls;
-using Telerik.TestStudio.BaseUI.Guidance;
 using Telerik.TestStudio.BaseUI.Base;
 using Telerik.TestStudio.Analytics;
 using Telerik.TestStudio.BaseUI;

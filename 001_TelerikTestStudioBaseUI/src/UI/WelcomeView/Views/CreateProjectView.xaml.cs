@@ -1,11 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
-using ArtOfTest.WebAii.Core;
 using System.Windows.Shell;
 using Telerik.TestStudio.BaseUI.UI.WelcomeView.Helpers;
 using ArtOfTest.Common;
 using Telerik.Windows.Controls;
-using Telerik.TestStudio.BaseUI.UI.WelcomeView.ViewModel;
 
 namespace Telerik.TestStudio.BaseUI.UI.WelcomeView.Views
 {
@@ -22,14 +20,14 @@ namespace Telerik.TestStudio.BaseUI.UI.WelcomeView.Views
             Loaded -= CreateProjectView_Loaded;
             switch (ApplicationHelper.ApplicationOwnerType)
             {
-                case Enums.ApplicationOwnerType.WelcomeView:
-                case Enums.ApplicationOwnerType.TestStudio:
+                case ApplicationOwnerType.WelcomeView:
+                case ApplicationOwnerType.TestStudio:
                     testStudioItem.IsSelected = true;
                     break;
-                case Enums.ApplicationOwnerType.MobileStudio:
+                case ApplicationOwnerType.MobileStudio:
                     mobileItem.IsSelected = true;
                     break;
-                case Enums.ApplicationOwnerType.ApiStudio:
+                case ApplicationOwnerType.ApiStudio:
                     apiItem.IsSelected = true;
                     break;
             }

@@ -1,0 +1,8 @@
+using System;
+
+namespace Telerik.TestStudio.BaseUI.UI.CommonDialogs
+{
+    public class ButtonStateChangedEventArgs : EventArgs
+    {
+    }
+}

@@ -26,6 +26,17 @@ namespace Telerik.TestStudio.BaseUI.UI.WelcomeView.ViewModels
             { ProjectType.Api, "project.settings" },
         };
 
+        /// <summary>
+        /// The welcome screen's categories, one for each WelcomeViewCategoryType.
+        /// </summary>
+        internal IList<WelcomeViewCategory> Categories { get; } = new List<WelcomeViewCategory>
+        {
+            new WelcomeViewCategory { Name = "New", CategoryType = WelcomeViewCategoryType.New },
+            new WelcomeViewCategory { Name = "Project", CategoryType = WelcomeViewCategoryType.Project },
+            new WelcomeViewCategory { Name = "Get Started", CategoryType = WelcomeViewCategoryType.GetStarted },
+            new WelcomeViewCategory { Name = "Updates", CategoryType = WelcomeViewCategoryType.Update },
+        };
+
         public bool IsAPIStudio
         {
             get { return ApplicationHelper.ApplicationOwnerType == ApplicationOwnerType.ApiStudio; }

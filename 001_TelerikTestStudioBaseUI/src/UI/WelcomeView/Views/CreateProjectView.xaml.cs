@@ -39,5 +39,10 @@ namespace Telerik.TestStudio.BaseUI.UI.WelcomeView.Views
                 apiItem.IsSelected = true;
             }
         }
+
+        private void ProjectTypes_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            ((ViewModels.CreateProjectViewModel)DataContext).SelectionChangedCommand.Execute(e);
+        }
     }
 }

@@ -7,6 +7,8 @@ using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Media;
 using System;
+using System.IO;
+using Telerik.TestStudio.BaseUI.UI.CommonDialogs;
 
 namespace Telerik.TestStudio.BaseUI.UI.WelcomeView.Views
 {
@@ -54,7 +56,34 @@ namespace Telerik.TestStudio.BaseUI.UI.WelcomeView.Views
             this.createWebDesktopDemo.Loaded += CreateWebDesktopDemo_Loaded;
         }
 
-        
+        /// <summary>
+        /// Asks for the demo project's name and location, then opens it as a new web project.
+        /// The dialog owns the tour steps that follow this button.
+        /// </summary>
+        private void CreateWebDesktopDemo_Click(object sender, RoutedEventArgs e)
+        {
+            var model = (WelcomeViewModel)this.DataContext;
+            var dialog = new CreateProjectDialog();
+            dialog.Init(model.GetNewProjectLocation(), Path.GetFileName(model.GetDefaultNewProjectName()));
+            var frame = new ModalWindowFrame(dialog) { Owner = this.ParentOfType<Window>() };
+            if (GuidanceHelper.Current.HasActiveFlow)
+            {
+                frame.Loaded += (s, args) => GuidanceHelper.Current.NextStep();
+            }
+
+            frame.ShowDialog();
+            if (frame.Result != System.Windows.Forms.DialogResult.OK)
+            {
+                return;
+            }
+
+            // The same guidance arguments as CreateProjectViewModel.CreateNewProject passes.
+            bool isGuiding = GuidanceHelper.Current.HasActiveFlow;
+            model.StartApp(dialog.SelectedPath, isNew: true, selectedProjectType: ProjectType.TestStudio, isGuidingApp: isGuiding,
+                guidanceFlowID: isGuiding ? GuidanceHelper.Current.CurrentFlow : GuidanceFlows.QuickExecuteFlow,
+                guidanceStepID: isGuiding ? GuidanceHelper.Current.CurrentStep : "");
+        }
+
         private void ClickCreateDemoWebButton()
         {
             Window owner = this.ParentOfType<Window>();

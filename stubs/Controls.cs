@@ -29,19 +29,13 @@ namespace Telerik.Windows.Controls
 
     public class Theme
     {
-        public Theme(string name)
-        {
-            Name = name;
-        }
-
-        public string Name { get; private set; }
     }
 
     public static class ThemeManager
     {
         public static Theme FromName(string name)
         {
-            return new Theme(name);
+            return new Theme();
         }
     }
 

@@ -104,6 +104,19 @@ namespace Telerik.TestStudio.BaseUI.Tests
         }
 
         [Fact]
+        public async Task Live_AnItemDeletedLaterInTheSameReadLeavesNoCachedCopy()
+        {
+            connector.Items.Add(Item("x", "k1", -1));
+            var deletion = Item("x", "k2", -1);
+            deletion.IsDeleted = true;
+            connector.Items.Add(deletion);
+
+            Assert.Empty(Ids(await LiveProvider().GetNewsFeedItemsAsync()));
+            Assert.False(File.Exists(Path.Combine(NewsFeedFolder, "x.json")));
+            Assert.Empty(Ids(await LiveProvider().GetNewsFeedItemsAsync()));
+        }
+
+        [Fact]
         public async Task Live_AWebExceptionGivesTheErrorAndKeepsTheSettings()
         {
             var old = new NewsFeedSettings { LastReadKey = "k7", LastReadDateTime = DateTime.Now.AddDays(-1) };

@@ -166,20 +166,23 @@ namespace Telerik.TestStudio.BaseUI.UI.NewsFeed.Providers
             // A copy lets matched cached entries be removed without changing the caller's
             // dictionary.
             var tempCachedItems = new Dictionary<string, NewsFeedItemViewViewModel>(cachedItems);
+            var savedItemIds = new HashSet<string>();
 
             // Processing in key order means a later version of the same Id replaces an earlier
             // one, both in the cache and in the merged set.
             foreach (var newItem in newItems.OrderBy(x => x.Key))
             {
-                // A new item with a known Id always removes the older cached copy, even when the
-                // new one is deleted or expired, so deletions from the service take effect.
-                this.ClearOlderItemsWithSameId(newItem, tempCachedItems, mergedItems);
+                // A new item with a known Id always removes the older cached copy, whether cached
+                // before this read or saved earlier in it, even when the new one is deleted or
+                // expired, so deletions from the service take effect.
+                this.ClearOlderItemsWithSameId(newItem, tempCachedItems, mergedItems, savedItemIds);
 
                 if (!newItem.IsDeleted && !newItem.IsExpired)
                 {
                     // Items that have not started yet are still cached so they appear once their
                     // start is reached, but they are not shown now.
                     this.newsFeedCachedItemsRepository.SaveItem(newItem, this.newsFeedFolder);
+                    savedItemIds.Add(newItem.Id);
 
                     if (newItem.IsStarted)
                     {
@@ -195,11 +198,10 @@ namespace Telerik.TestStudio.BaseUI.UI.NewsFeed.Providers
             return mergedItems.Select(x => x.Value);
         }
 
-        private void ClearOlderItemsWithSameId(NewsFeedItemViewViewModel newItem, Dictionary<string, NewsFeedItemViewViewModel> tempCachedItems, Dictionary<string, NewsFeedItemViewViewModel> mergedItems)
+        private void ClearOlderItemsWithSameId(NewsFeedItemViewViewModel newItem, Dictionary<string, NewsFeedItemViewViewModel> tempCachedItems, Dictionary<string, NewsFeedItemViewViewModel> mergedItems, HashSet<string> savedItemIds)
         {
-            if (tempCachedItems.ContainsKey(newItem.Id))
+            if (tempCachedItems.Remove(newItem.Id) || savedItemIds.Contains(newItem.Id))
             {
-                tempCachedItems.Remove(newItem.Id);
                 this.newsFeedCachedItemsRepository.DeleteItem(newItem.Id, this.newsFeedFolder);
             }
 

@@ -17,7 +17,8 @@ namespace Telerik.TestStudio.BaseUI.UI.CommonDialogs
             this.content = content;
             Title = content.Title;
             ResizeMode = content.CanResize ? ResizeMode.CanResize : ResizeMode.NoResize;
-            SizeToContent = SizeToContent.WidthAndHeight;
+            // A resizable dialog keeps the window's standard size.
+            SizeToContent = content.CanResize ? SizeToContent.Manual : SizeToContent.WidthAndHeight;
             WindowStartupLocation = WindowStartupLocation.CenterOwner;
 
             ButtonsPanel = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };

@@ -123,7 +123,6 @@ namespace Telerik.TestStudio.BaseUI.UI.WelcomeView.ViewModels
         public bool Validate()
         {
             var projectName = Path.GetFileName(SelectedPath);
-            var projectLocation = Path.GetDirectoryName(SelectedPath);
             // Trimming means a name of spaces only counts as empty. It also means " Demo " is
             // saved as "Demo".
             string trimmedProjectName = projectName.Trim();
@@ -141,6 +140,7 @@ namespace Telerik.TestStudio.BaseUI.UI.WelcomeView.ViewModels
                 return false;
             }
 
+            var projectLocation = Path.GetDirectoryName(SelectedPath);
             string trimmedProjectLocation = projectLocation.Trim();
 
             if (string.IsNullOrEmpty(trimmedProjectLocation))

@@ -36,6 +36,11 @@ namespace Telerik.TestStudio.BaseUI.UI.WelcomeView.Views
         private void Categories_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             var category = this.categories.SelectedItem as WelcomeViewCategory;
+            if (category == null)
+            {
+                return;
+            }
+
             switch (category.CategoryType)
             {
                 case WelcomeViewCategoryType.New:

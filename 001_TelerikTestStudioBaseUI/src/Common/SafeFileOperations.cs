@@ -223,7 +223,11 @@ namespace Telerik.TestStudio.BaseUI.Common
                     hwnd = (HWND)(mainWindowHandle.HasValue ? mainWindowHandle.Value : IntPtr.Zero)
                 };
 
-                SHELL32.SHFileOperation(ref file_op);
+                int result = SHELL32.SHFileOperation(ref file_op);
+                if (result != 0)
+                {
+                    throw new IOException(string.Format("The shell could not delete the file. Error code: {0}", result));
+                }
             }
             else
             {

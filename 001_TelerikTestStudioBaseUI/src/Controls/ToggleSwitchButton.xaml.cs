@@ -147,6 +147,7 @@ namespace Telerik.TestStudio.BaseUI.Controls
             if (newCommand != null)
             {
                 newCommand.CanExecuteChanged += CanExecuteChangedHandler;
+                CanExecuteChanged(this, EventArgs.Empty);
             }
         }
         private void RemoveCommand(ICommand oldCommand)
@@ -158,7 +159,7 @@ namespace Telerik.TestStudio.BaseUI.Controls
         }
         /// <summary>
         /// Mirrors the command's CanExecute result into IsEnabled; a routed command is checked
-        /// against CommandTarget.
+        /// against CommandTarget, or this control when none is set, as Toggle runs it here.
         /// </summary>
         private void CanExecuteChanged(object sender, EventArgs e)
         {
@@ -168,7 +169,7 @@ namespace Telerik.TestStudio.BaseUI.Controls
 
                 if (command != null)
                 {
-                    if (command.CanExecute(this.CommandParameter, this.CommandTarget))
+                    if (command.CanExecute(this.CommandParameter, this.CommandTarget ?? this))
                         this.IsEnabled = true;
                     else
                         this.IsEnabled = false;

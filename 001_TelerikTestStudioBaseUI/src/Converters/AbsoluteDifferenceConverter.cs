@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Windows;
 using System.Windows.Data;
 
 namespace Telerik.TestStudio.BaseUI.Converters
@@ -14,8 +15,8 @@ namespace Telerik.TestStudio.BaseUI.Converters
 
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            // Both values must be boxed doubles; an int or a null in either slot falls through to
-            // the exception.
+            // Both values must be boxed doubles; an int, a null or an unset value in either slot
+            // gives UnsetValue, so the binding falls back instead of failing.
             if (values[0] != null && values[1] != null && (values[0] is double) && (values[1] is double))
             {
                 double value1 = (double)values[0];
@@ -26,7 +27,7 @@ namespace Telerik.TestStudio.BaseUI.Converters
                     : value2 - value1;
             }
 
-            throw new ArgumentNullException("One or more of the provided parameters is null");
+            return DependencyProperty.UnsetValue;
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)

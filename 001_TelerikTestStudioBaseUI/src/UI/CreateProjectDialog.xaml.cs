@@ -113,9 +113,7 @@ namespace Telerik.TestStudio.BaseUI.UI
         private void SetProjectName()
         {
             ModalWindowFrame window = this.ParentOfType<ModalWindowFrame>();
-            // Coordinates are relative to this content, not to the frame, while the OK highlight
-            // uses frame coordinates.
-            var location = NewProjName.TransformToAncestor(this).Transform(new Point(0, 0));
+            var location = NewProjName.TransformToAncestor(window).Transform(new Point(0, 0));
             ((IGuidanceDraw)window).Draw(new Rect(location.X, location.Y, NewProjName.ActualWidth, NewProjName.ActualHeight));
         }
 

@@ -212,50 +212,50 @@ namespace Telerik.TestStudio.BaseUI.Base {
         }
 
         /// <summary>
-        /// Loading persistent items from Roaming Ofice.
+        /// Loading persistent items from the roaming folder.
         /// </summary>
         public static T LoadXmlSettings<T>(string settingsFileName) {
             string recentItemPath = Path.Combine(GetArtOfTestRoamingPath(false), settingsFileName);
-            T myG = default(T);
+            T settings = default(T);
             if (!File.Exists(recentItemPath)) {
                 return default(T);
             }
 
-            TextReader tr = null;
+            TextReader reader = null;
 
             try {
-                tr = new StreamReader(recentItemPath);
+                reader = new StreamReader(recentItemPath);
 
-                System.Xml.Serialization.XmlSerializer retVal = new System.Xml.Serialization.XmlSerializer(typeof(T));
-                myG = (T)retVal.Deserialize(tr);
+                System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(T));
+                settings = (T)serializer.Deserialize(reader);
             }
             catch (Exception error) {
                 TraceInfo.TestStudio.ReportException(error, "Unable to load recent items!");
             }
             finally {
-                if (null != tr) tr.Close();
+                if (null != reader) reader.Close();
             }
 
-            return myG;
+            return settings;
         }
 
         /// <summary>
-        /// Saving persistent items to Roaming Ofice.
+        /// Saving persistent items to the roaming folder.
         /// </summary>
         public static void SaveXmlSettings<T>(T itemToSave, string settingsFileName) {
             string recentItemPath = Path.Combine(GetArtOfTestRoamingPath(true), settingsFileName);
-            TextWriter mapTW = null;
+            TextWriter writer = null;
             try {
                 // Passing false overwrites any existing file rather than appending.
-                mapTW = new StreamWriter(recentItemPath, false);
+                writer = new StreamWriter(recentItemPath, false);
                 System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(T));
-                serializer.Serialize(mapTW, itemToSave);
+                serializer.Serialize(writer, itemToSave);
             }
             catch (Exception error) {
                 TraceInfo.TestStudio.ReportException(error, "Unable to save recent items!");
             }
             finally {
-                if (null != mapTW) mapTW.Close();
+                if (null != writer) writer.Close();
             }
         }
     }

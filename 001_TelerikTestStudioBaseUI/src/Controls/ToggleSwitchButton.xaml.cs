@@ -125,9 +125,9 @@ namespace Telerik.TestStudio.BaseUI.Controls
         /// Fires when Command changes, moving the CanExecuteChanged subscription from the old
         /// command to the new one.
         /// </summary>
-        private static void OnCommandChanged(DependencyObject depndencyObject, DependencyPropertyChangedEventArgs args)
+        private static void OnCommandChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs args)
         {
-            ToggleSwitchButton control = depndencyObject as ToggleSwitchButton;
+            ToggleSwitchButton control = dependencyObject as ToggleSwitchButton;
             if (control != null)
                 control.HookUpCommand((ICommand)args.OldValue, (ICommand)args.NewValue);
         }

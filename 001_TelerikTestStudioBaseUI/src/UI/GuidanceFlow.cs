@@ -70,7 +70,7 @@ namespace Telerik.TestStudio.BaseUI.UI
                 return false;
             }
             lastStep = step;
-            skipedStepsCount = currentIndex;
+            skippedStepsCount = currentIndex;
             step.Execute();
             return true;
         }
@@ -136,7 +136,7 @@ namespace Telerik.TestStudio.BaseUI.UI
 
         public void Reset()
         {
-            skipedStepsCount = 0;
+            skippedStepsCount = 0;
             // Actions registered as one-shot are cleared so they don't carry over into the next
             // run of this flow.
             steps.ForEach(x =>
@@ -159,13 +159,13 @@ namespace Telerik.TestStudio.BaseUI.UI
                 return String.Empty;
             }
         }
-        int skipedStepsCount;
+        int skippedStepsCount;
         public string GetCurrentCounterDescription()
         {
             if (lastStep != null)
             {
                 // Index 5, two skipped steps and 11 steps in all give "4 / 9".
-                return String.Format("{0} / {1}", steps.IndexOf(lastStep) - skipedStepsCount+1, steps.Count -skipedStepsCount);
+                return String.Format("{0} / {1}", steps.IndexOf(lastStep) - skippedStepsCount+1, steps.Count -skippedStepsCount);
             }
             else
             {

@@ -17,10 +17,10 @@ namespace Telerik.TestStudio.BaseUI.UI
 		/// </summary>
 		public GuidanceHelper()
 		{
-			InitalizeQuickExecuteFlow();
-			InitalizeRecordTestFlow();
-			InitalizeFailedScenarioFlow();
-			InitalizeGetStartedRecordTestFlow();
+			InitializeQuickExecuteFlow();
+			InitializeRecordTestFlow();
+			InitializeFailedScenarioFlow();
+			InitializeGetStartedRecordTestFlow();
 		}
 
 		/// <summary>
@@ -190,7 +190,7 @@ namespace Telerik.TestStudio.BaseUI.UI
 		/// The first text of each step is its name. Actions and name lookups match on it, so
 		/// renaming a step unbinds its action. The second text is the hint shown to the user.
 		/// </summary>
-		void InitalizeQuickExecuteFlow()
+		void InitializeQuickExecuteFlow()
 		{
 			var flow = new GuidanceFlow(GuidanceFlows.QuickExecuteFlow);
 			flow.AddStep(new GuidanceFlowItem("Click Application Button", "Click Test Studio button"));
@@ -208,7 +208,7 @@ namespace Telerik.TestStudio.BaseUI.UI
 			guidanceFlows.Add(flow.Name, flow);
 		}
 
-		void InitalizeRecordTestFlow()
+		void InitializeRecordTestFlow()
 		{
 			var flow = new GuidanceFlow(GuidanceFlows.RecordTestScenario);
 			flow.AddStep(new GuidanceFlowItem("Click Application Button", "Click Test Studio button"));
@@ -222,7 +222,7 @@ namespace Telerik.TestStudio.BaseUI.UI
         /// Shares its tail with the record-test flow and differs only in how the project is
         /// created.
         /// </summary>
-        void InitalizeGetStartedRecordTestFlow()
+        void InitializeGetStartedRecordTestFlow()
         {
             var flow = new GuidanceFlow(GuidanceFlows.RecordTestScenarioFromWelcomeView);
             flow.AddStep(new GuidanceFlowItem(GuidanceConstants.SelectProjectTab, "Click on Project Tab"));
@@ -245,7 +245,7 @@ namespace Telerik.TestStudio.BaseUI.UI
         /// This flow repeats "Ribbon Execute Test", "Choose Browser" and "Choose Browser Run
         /// Button". StartFromStep and MoveToStep with those names land on the first occurrence.
         /// </summary>
-        void InitalizeFailedScenarioFlow()
+        void InitializeFailedScenarioFlow()
 		{
 			var flow = new GuidanceFlow(GuidanceFlows.FailedScenario);
 			flow.AddStep(new GuidanceFlowItem("Click Application Button", "Click Test Studio button"));

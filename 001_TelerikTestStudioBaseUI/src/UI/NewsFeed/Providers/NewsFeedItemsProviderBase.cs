@@ -27,10 +27,10 @@ namespace Telerik.TestStudio.BaseUI.UI.NewsFeed.Providers
             {
                 // Grouping on a bool gives at most two groups, so a missing group comes back as
                 // null from FirstOrDefault and is skipped below.
-                var grouprdCollectin = items.GroupBy(x => x.CategoryId == NewsFeedMetadata.PriorityNewsCategoryId);
+                var groupedCollection = items.GroupBy(x => x.CategoryId == NewsFeedMetadata.PriorityNewsCategoryId);
 
-                AddRangeOrderedByDate(orderedItems, grouprdCollectin.FirstOrDefault(x => x.Key));
-                AddRangeOrderedByDate(orderedItems, grouprdCollectin.FirstOrDefault(x => !x.Key));
+                AddRangeOrderedByDate(orderedItems, groupedCollection.FirstOrDefault(x => x.Key));
+                AddRangeOrderedByDate(orderedItems, groupedCollection.FirstOrDefault(x => !x.Key));
             }
 
             return orderedItems;

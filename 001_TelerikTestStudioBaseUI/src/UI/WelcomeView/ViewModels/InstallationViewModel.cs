@@ -17,7 +17,7 @@ namespace Telerik.TestStudio.BaseUI.UI.WelcomeView.ViewModels
         /// This is static so it outlives this instance. After a deactivation, later pages in the
         /// same process keep Deactivate disabled even while the licence still reads as licensed.
         /// </summary>
-        private static bool _overrideDeactiveButnState;
+        private static bool _overrideDeactivateButtonState;
         private readonly bool _isStandalone;
         private string _versionTextBlockText;
         private string _activationKeyText;
@@ -65,7 +65,7 @@ namespace Telerik.TestStudio.BaseUI.UI.WelcomeView.ViewModels
                 {
                     ActivationKeyText = "Licensed Mode.";
                     DeactivateVisible = true;
-                    if (!_overrideDeactiveButnState)
+                    if (!_overrideDeactivateButtonState)
                         DeactivateEnabled = true;
                 }
 
@@ -143,7 +143,7 @@ namespace Telerik.TestStudio.BaseUI.UI.WelcomeView.ViewModels
                         lm.DeactivateUI();
                         // The flag is set before shutdown so that any page built afterwards in
                         // this process starts with Deactivate disabled.
-                        _overrideDeactiveButnState = true;
+                        _overrideDeactivateButtonState = true;
 
                         // Both branches disable the button. They differ only in which edition is
                         // shut down.

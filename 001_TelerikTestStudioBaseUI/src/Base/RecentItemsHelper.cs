@@ -62,7 +62,7 @@ namespace Telerik.TestStudio.BaseUI.Base
                     applicationOwner = ProjectType.Api;
                     break;
             }
-            var recentItems = SettingsHelper.Load<System.Collections.ObjectModel.ObservableCollection<RecentProject>>("RecentProjects");
+            var recentItems = SettingsHelper.Load<System.Collections.ObjectModel.ObservableCollection<RecentProject>>(SettingsHelper.RECENT_PROJECTS_TAG);
             if (recentItems != null)
                 recentProjects.AddRange(recentItems.Where(x => x.Type == applicationOwner));
 
@@ -78,7 +78,7 @@ namespace Telerik.TestStudio.BaseUI.Base
                 // An existing entry is only moved to the front, so the count is unchanged and no
                 // trim is needed.
                 this.RecentProjects.Move(this.RecentProjects.IndexOf(project), 0);
-                SettingsHelper.Save(this.RecentProjects, "RecentProjects");
+                SettingsHelper.Save(this.RecentProjects, SettingsHelper.RECENT_PROJECTS_TAG);
 
                 return;
             }
@@ -105,7 +105,7 @@ namespace Telerik.TestStudio.BaseUI.Base
 
         private void SaveToFile()
         {
-            SettingsHelper.Save(this.RecentProjects, "RecentProjects");
+            SettingsHelper.Save(this.RecentProjects, SettingsHelper.RECENT_PROJECTS_TAG);
         }
 
         public void ValidateExistance()

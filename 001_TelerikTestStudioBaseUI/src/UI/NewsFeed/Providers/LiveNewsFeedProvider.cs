@@ -36,8 +36,8 @@ namespace Telerik.TestStudio.BaseUI.UI.NewsFeed.Providers
             // This event name identifies this provider's change notification among supported
             // events.
             base.SupportedEvents.Add("LiveItemsChanged");
-            this.newsFeedFolder = Path.Combine(SettingsHelper.GetArtOfTestRoamingPath(true), "NewsFeed");
-            this.newsFeedSettingsPath = Path.Combine(SettingsHelper.GetArtOfTestRoamingPath(true), "NewsFeedSettings.json");
+            this.newsFeedFolder = Path.Combine(SettingsHelper.GetArtOfTestRoamingPath(true), SettingsHelper.NEWS_FEED_FOLDER);
+            this.newsFeedSettingsPath = Path.Combine(SettingsHelper.GetArtOfTestRoamingPath(true), SettingsHelper.NEWS_FEED_SETTINGS_FILE);
         }
 
         /// <summary>

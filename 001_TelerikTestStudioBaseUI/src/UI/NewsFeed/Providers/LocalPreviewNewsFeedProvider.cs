@@ -24,8 +24,8 @@ namespace Telerik.TestStudio.BaseUI.UI.NewsFeed.Providers
         {
             this.newsFeedCachedItemsRepository = newsFeedCachedItemsRepository;
 
-            this.editorCacheFolder = Path.Combine(SettingsHelper.GetArtOfTestRoamingPath(true), "NewsFeedEditorCache");
-            this.editorDirtyItemsFolder = Path.Combine(SettingsHelper.GetArtOfTestRoamingPath(true), "NewsFeedEditorDirtyItems");
+            this.editorCacheFolder = Path.Combine(SettingsHelper.GetArtOfTestRoamingPath(true), SettingsHelper.NEWS_FEED_EDITOR_CACHE_FOLDER);
+            this.editorDirtyItemsFolder = Path.Combine(SettingsHelper.GetArtOfTestRoamingPath(true), SettingsHelper.NEWS_FEED_EDITOR_DIRTY_ITEMS_FOLDER);
             // This event name identifies this provider's change notification among supported
             // events.
             base.SupportedEvents.Add("LocalItemsChanged");

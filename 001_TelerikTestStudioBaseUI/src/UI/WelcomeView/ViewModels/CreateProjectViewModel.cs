@@ -188,7 +188,7 @@ namespace Telerik.TestStudio.BaseUI.UI.WelcomeView.ViewModels
             }
 
             //create project
-            SettingsHelper.Save(Path.GetDirectoryName(this.SelectedPath), "LastNewProjectLocation");
+            SettingsHelper.Save(Path.GetDirectoryName(this.SelectedPath), SettingsHelper.LAST_NEW_PROJECT_LOCATION);
             // The location is saved and the event tracked only after every check and confirmation
             // has passed.
             AnalyticsManager.Instance.TrackEvent("WelcomeView", "CreateProject", this.SelectedType.ToString(), 1);

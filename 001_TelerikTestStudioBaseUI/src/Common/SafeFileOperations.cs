@@ -9,7 +9,6 @@ namespace Telerik.TestStudio.BaseUI.Common
 {
     using Telerik.TestingFramework.Interop.Win32;
     using Telerik.TestStudio.BaseUI.UI;
-    using SysIO = System.IO;
 
     /// <summary>
     /// File helpers that report failures through dialogs or tracing and return a status instead of

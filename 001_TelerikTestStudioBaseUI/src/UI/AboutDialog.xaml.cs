@@ -3,9 +3,7 @@ using Telerik.TestStudio.BaseUI.UI.CommonDialogs;
 using Telerik.TestStudio.Analytics;
 using Telerik.Windows.Controls;
 using System;
-using System.CodeDom;
 using System.Diagnostics;
-using System.Resources;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -44,8 +42,7 @@ namespace Telerik.TestStudio.BaseUI.UI
         /// </summary>
         public override System.Windows.Forms.DialogResult[] GetButtons()
         {
-            System.Windows.Forms.DialogResult[] dr = { System.Windows.Forms.DialogResult.OK };
-            return dr;
+            return new[] { System.Windows.Forms.DialogResult.OK };
         }
 
 		

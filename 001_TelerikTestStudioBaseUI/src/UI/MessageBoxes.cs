@@ -34,9 +34,7 @@ namespace Telerik.TestStudio.BaseUI.UI
 
       public static DialogResult ShowDialog(string message, MessageBoxButtons buttons, MessageBoxIcon icon)
       {
-         var caption = MessageBoxTitle;
-
-         return MessageBox.Show(message, caption, buttons, icon);
+         return MessageBox.Show(message, MessageBoxTitle, buttons, icon);
       }
 
       /// <summary>
